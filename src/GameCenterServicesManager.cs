@@ -15,6 +15,7 @@ public class GameCenterServicesManager : MonoBehaviour
     {
         if (!mConnected)
         {
+            Social.localUser.Authenticate((bool mSuccess) => { mConnected = mSuccess; });
         }
 
     }

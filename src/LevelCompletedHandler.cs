@@ -68,11 +68,11 @@ public class LevelCompletedHandler : MonoBehaviour {
 			// Seconds are split into minutes and seconds, for example 135 gives "02:15".
 			mTimer.text = string.Format("{0:00}:{1:00}", Mathf.Floor(GameProgress.Agent.mCurrentTimer/60), (GameProgress.Agent.mCurrentTimer %60));
 			
-			GameData.SetLevelLock(GameData.GetCurrentLevel() + 1);
 			// The unlocked count rises only when the next level's lock value reads 0.
-			if(GameData.GetLevelLock(GameData.GetCurrentLevel()) == 0){
+			if(GameData.GetLevelLock(GameData.GetCurrentLevel() + 1) == 0){
 				GameData.SetUnlockedLevels(GameData.GetUnlockedLevels() + 1);
 			}
+			GameData.SetLevelLock(GameData.GetCurrentLevel() + 1);
 
 			//Submit updated game progress value 
 			long gameProgressValue = (long) Mathf.Floor( (GameData.GetUnlockedLevels()/40f)*100f);

@@ -48,8 +48,7 @@ public class LevelManager : MonoBehaviour {
 	}
 
     void SetStage() {
-        // The loop stops before the last stage, so that stage is never disabled here.
-        for (int i = 0; i < mStages.Length - 1; i++) {
+        for (int i = 0; i < mStages.Length; i++) {
             mStages[i].SetActive(false);
         }
         mStages[currentLevel].SetActive(true);
