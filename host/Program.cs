@@ -135,6 +135,7 @@ public static class Program
         if (go.GetComponent<RawImage>() != null) text += ", texture " + go.GetComponent<RawImage>().texture?.name;
         if (go.GetComponent<Image>() != null) text += ", fill " + go.GetComponent<Image>().fillAmount.ToString(CultureInfo.InvariantCulture);
         if (go.GetComponent<RectTransform>() != null) text += ", anchored " + go.GetComponent<RectTransform>().anchoredPosition;
+        if (go.GetComponent<Camera>() != null) text += ", field of view " + go.GetComponent<Camera>().fieldOfView.ToString(CultureInfo.InvariantCulture);
         if (go.GetComponent<Slider>() != null) text += ", value " + go.GetComponent<Slider>().value.ToString(CultureInfo.InvariantCulture);
         for (int i = 0; i < go.transform.childCount; i++)
             text += "\n  " + go.transform.GetChild(i).gameObject.name + ": " + (go.transform.GetChild(i).gameObject.activeSelf ? "active" : "inactive");
