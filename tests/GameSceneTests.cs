@@ -11,10 +11,12 @@ public class GameSceneTests : GameTest
     public void LevelStartCountsTheAttemptSetsTheStageAndSpawnsTheVehicle()
     {
         GameData.SetCurrentVehicle(4);
+        GameData.SetTotalDiamonds(9);
         Play(7);
+        Assert.Equal("9", Text("mDisplayDiamonds[1]"));
         Assert.Equal(1, GameData.GetMissionAttempts());
         Assert.Contains("Score trailscrew_missionattempts: 1", Printed);
-        Assert.Contains("Interstitial loaded", Printed);
+        Assert.Equal(3, Printed.Split("Interstitial loaded").Length - 1);
         for (int i = 0; i < 40; i++) Assert.Equal(i == 7, Active("mStages[" + i + "]"));
         Assert.False(Active("TutorialStage"));
         Assert.Equal("Vehicle4(Clone)", Player().name);
@@ -166,11 +168,11 @@ public class GameSceneTests : GameTest
         Run("hit Destination", "GameManager.OnRetryLevel");
         Assert.Equal(2, GameData.GetMissionAttempts());
         Assert.False(Open("mLevelFinishedPopup"));
-        Run("GameManager.OnNextLevel");
-        Assert.True(Open("LevelSelectionPopup"));
-        Assert.False(Open("MenuPopup"));
-        Run("LevelSelectionHandler.OnLevelSelect 1", "GameManager.OnHomeScreen");
+        Run("GameManager.OnHomeScreen");
         Assert.True(Open("MenuPopup"));
         Assert.Equal(0, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Run("LevelSelectionHandler.OnLevelSelect 1", "GameManager.OnNextLevel");
+        Assert.True(Open("LevelSelectionPopup"));
+        Assert.False(Open("MenuPopup"));
     }
 }

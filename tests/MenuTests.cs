@@ -164,7 +164,9 @@ public class MenuTests : GameTest
         Assert.Equal(1, GameData.GetTotalDiamonds());
         Assert.Equal(1, GameData.GetOverallDiamonds());
         Assert.True(Open("popUpOnGetDiamonds"));
-        Run("ShopHandler.ClosePopup", "UnityAdsManager.WatchAgain Coins");
+        Run("UnityAdsManager.WatchAgain Packages");
+        Assert.Equal(1001, GameData.GetTotalCoins() + GameData.GetTotalDiamonds());
+        Run("ShopHandler.ClosePopup", "UnityAdsManager.WatchAgain Packages");
         Assert.True(GameData.GetTotalCoins() == 2000 ^ GameData.GetTotalDiamonds() == 2);
 
         Run("UnityAdsManager.ShowUnityAd");

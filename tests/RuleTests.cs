@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class RuleTests : GameTest
@@ -48,6 +49,25 @@ public class RuleTests : GameTest
             Assert.Contains("Achievement " + achievements[i] + ": 100%", Printed);
         }
         Assert.DoesNotContain("Achievement 6", Printed);
+    }
+
+    [Fact]
+    public void EitherSideOfAnObstacleContactEndsTheRun()
+    {
+        foreach (bool obstacleSide in new[] { false, true })
+            foreach (bool checkpoint in new[] { false, true })
+            {
+                Play(5);
+                if (checkpoint) Run("hit Checkpoint");
+                GameObject obstacle = Find("Obstacle");
+                if (obstacleSide) obstacle.SendMessage("OnCollisionEnter", new Collision { transform = Player().transform });
+                else Player().SendMessage("OnCollisionEnter", new Collision { transform = obstacle.transform });
+                Assert.False(GameProgress.Agent.isTimerON);
+                Run(checkpoint ? "wait 1.9" : "wait 2.9");
+                Assert.False(Open("mSavemePopup") || Open("mLevelFailedPopup"));
+                Run("wait 0.1");
+                Assert.True(Open(checkpoint ? "mSavemePopup" : "mLevelFailedPopup"));
+            }
     }
 
     [Fact]
