@@ -16,7 +16,7 @@ public class GameSceneTests : GameTest
         Assert.Equal("9", Text("mDisplayDiamonds[1]"));
         Assert.Equal(1, GameData.GetMissionAttempts());
         Assert.Contains("Score trailscrew_missionattempts: 1", Printed);
-        Assert.Equal(3, Printed.Split("Interstitial loaded").Length - 1);
+        Assert.Equal(3, Count("Interstitial loaded"));
         for (int i = 0; i < 40; i++) Assert.Equal(i == 7, Active("mStages[" + i + "]"));
         Assert.False(Active("TutorialStage"));
         Assert.Equal("Vehicle4(Clone)", Player().name);
@@ -53,7 +53,7 @@ public class GameSceneTests : GameTest
         Assert.True(Open("mLevelFailedPopup"));
         Assert.Equal("00:04", Text("LevelFailedHandler/mTimer"));
         Assert.Equal(1, GameData.GetMissionFails());
-        Assert.Equal(2, Printed.Split("Interstitial shown").Length - 2);
+        Assert.Equal(3, Count("Interstitial shown"));
         Assert.False(Open("mSavemePopup"));
     }
 
@@ -137,7 +137,7 @@ public class GameSceneTests : GameTest
         Assert.Equal(1, GameData.GetMissionFinishes());
         Assert.Equal(1, GameData.GetRateTime());
         Assert.Contains("Score trailscrew_gameprogress: 2", Printed);
-        Assert.Equal(2, Printed.Split("Interstitial shown").Length - 2);
+        Assert.Equal(3, Count("Interstitial shown"));
 
         Run("wait 0.5");
         Assert.True(Active("mStarObj[0]"));

@@ -36,6 +36,7 @@ public abstract class GameTest : IDisposable
     }
 
     protected string Printed { get { return output.ToString(); } }
+    protected int Count(string line) { return Printed.Split(line).Length - 1; }
 
     /// <summary>Loads the menu scene opening on the given screen, as the app's launch or a scene change does.</summary>
     protected static void Menu(string screen = "Menu")

@@ -173,7 +173,7 @@ public class MenuTests : GameTest
         Assert.Contains("Ad shown: video", Printed);
         PlayerPrefs.SetString("NoAds", "true");
         Run("UnityAdsManager.ShowUnityAd");
-        Assert.Equal(1, Printed.Split("Ad shown: video").Length - 1);
+        Assert.Equal(1, Count("Ad shown: video"));
     }
 
     [Fact]
@@ -261,7 +261,7 @@ public class MenuTests : GameTest
         Run("GameResetHandler.showPopup", "GameResetHandler.OnReset");
         Assert.Equal(0, GameData.GetTotalCoins());
         Assert.Equal(0, GameData.GetLevelLock(3));
-        Assert.Equal(2, Printed.Split("Scene loaded: Menu").Length - 1);
+        Assert.Equal(2, Count("Scene loaded: Menu"));
         Assert.Equal("0", Text("mDisplayCoins[0]"));
     }
 

@@ -8,13 +8,11 @@ namespace UnityEngine
 {
     public class LocalUser
     {
-        public bool authenticated;
-
         public void Authenticate(Action<bool> callback)
         {
-            authenticated = Application.internetReachability != NetworkReachability.NotReachable;
-            Console.WriteLine(authenticated ? "Signed in" : "Sign-in failed: no network");
-            callback(authenticated);
+            bool success = Application.internetReachability != NetworkReachability.NotReachable;
+            Console.WriteLine(success ? "Signed in" : "Sign-in failed: no network");
+            callback(success);
         }
     }
 

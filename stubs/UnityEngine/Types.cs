@@ -66,10 +66,10 @@ namespace UnityEngine
         public Transform transform;
     }
 
+    /// <summary>Nothing is heard here.</summary>
     public class AudioSource : Component
     {
-        public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public static class AudioListener
