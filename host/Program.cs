@@ -12,10 +12,12 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    public static void Main()
+    /// <summary>Arguments are commands carried out as the menu loads, such as "net off" for a device offline at launch.</summary>
+    public static void Main(string[] args)
     {
         Scenes.Register();
         UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        foreach (string command in args) Run(command);
         Engine.Step(0);
         PrintOpen();
         string line;

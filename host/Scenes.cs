@@ -101,9 +101,11 @@ public static class Scenes
         Add<ShowAd>();
 
         // What the vehicle can touch: an obstacle and the three kinds of trigger, found by tag.
-        foreach (string tag in new[] { "Obstacle", "Checkpoint", "Destination", "TutorialDestination" })
+        GameObject obstacle = new GameObject("Obstacle") { tag = "Obstacle" };
+        obstacle.AddComponent<Collider>();
+        obstacle.AddComponent<CarCrash>();
+        foreach (string tag in new[] { "Checkpoint", "Destination", "TutorialDestination" })
             new GameObject(tag).AddComponent<Collider>().tag = tag;
-        Engine.Objects[Engine.Objects.Count - 4].AddComponent<CarCrash>();
     }
 
     /// <summary>The scripts that both scenes hold.</summary>
