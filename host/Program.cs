@@ -121,12 +121,12 @@ public static class Program
         Console.WriteLine("Open: " + (open.Count == 0 ? "(none)" : string.Join(", ", open)));
     }
 
-    /// <summary>Popups are shown by a scale of 1 and hidden by a scale of 0.</summary>
+    /// <summary>The popups shown now: scale not zero.</summary>
     public static List<string> OpenPopups()
     {
         List<string> open = new List<string>();
         foreach (GameObject go in Engine.Objects)
-            if (go.name.ToLower().Contains("popup") && go.transform.localScale.x != 0) open.Add(go.name);
+            if (Scenes.IsPopup(go.name) && go.transform.localScale.x != 0) open.Add(go.name);
         return open;
     }
 

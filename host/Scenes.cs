@@ -53,7 +53,7 @@ public static class Scenes
         Wire(Add<AudioManager>());
         Wire(Add<StatsHandler>());
         CreditsHandler credits = Add<CreditsHandler>();
-        credits.mContent = Objs<RectTransform>("mContent", 1)[0];
+        credits.mContent = Obj<RectTransform>("mContent");
         credits.mContent.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 800);
         Wire(credits);
         Wire(Add<GameResetHandler>());
@@ -113,11 +113,11 @@ public static class Scenes
     {
         Add<GoogleMobileAdsDemoScript>();
         ShopHandler shop = Add<ShopHandler>();
-        shop.CoinContent = Objs<RectTransform>("CoinContent", 1)[0];
-        shop.DiamondContent = Objs<RectTransform>("DiamondContent", 1)[0];
-        shop.mCoinsButton = Objs<RawImage>("mCoinsButton", 1)[0];
-        shop.mDiamondsButton = Objs<RawImage>("mDiamondsButton", 1)[0];
-        shop.mPackagesButton = Objs<RawImage>("mPackagesButton", 1)[0];
+        shop.CoinContent = Obj<RectTransform>("CoinContent");
+        shop.DiamondContent = Obj<RectTransform>("DiamondContent");
+        shop.mCoinsButton = Obj<RawImage>("mCoinsButton");
+        shop.mDiamondsButton = Obj<RawImage>("mDiamondsButton");
+        shop.mPackagesButton = Obj<RawImage>("mPackagesButton");
         Wire(shop);
         Wire(Add<UnityAdsManager>());
         Wire(Add<TipsHandler>());
@@ -138,6 +138,12 @@ public static class Scenes
         return vehicles;
     }
 
+    /// <summary>Popups are the objects named so; a scale of 1 shows one and 0 hides it.</summary>
+    public static bool IsPopup(string name)
+    {
+        return name.ToLower().Contains("popup");
+    }
+
     static T Add<T>() where T : Component
     {
         return new GameObject(typeof(T).Name).AddComponent<T>();
@@ -147,7 +153,7 @@ public static class Scenes
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent;
-        if (name.ToLower().Contains("popup")) go.transform.localScale = Vector3.zero;
+        if (IsPopup(name)) go.transform.localScale = Vector3.zero;
         return go;
     }
 
@@ -158,10 +164,17 @@ public static class Scenes
         return objs;
     }
 
-    /// <summary>Objects that carry a component the scripts fetch with GetComponent.</summary>
+    /// <summary>An object that carries a component the scripts fetch with GetComponent.</summary>
+    static GameObject Obj<T>(string name) where T : Component
+    {
+        GameObject go = Obj(name);
+        go.AddComponent<T>();
+        return go;
+    }
+
     static GameObject[] Objs<T>(string name, int count) where T : Component
     {
-        GameObject[] objs = count == 1 ? new[] { Obj(name) } : Objs(name, count);
+        GameObject[] objs = Objs(name, count);
         foreach (GameObject go in objs) go.AddComponent<T>();
         return objs;
     }

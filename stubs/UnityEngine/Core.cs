@@ -226,11 +226,12 @@ namespace UnityEngine
             if (done != null) done.isDone = true;
         }
 
+        /// <summary>The woken scripts of active objects: only scripts have Start and Update.</summary>
         static List<Component> Live()
         {
             List<Component> live = new List<Component>();
             foreach (GameObject go in objects)
-                if (go.activeInHierarchy) live.AddRange(go.components.FindAll(c => c.awake));
+                if (go.activeInHierarchy) live.AddRange(go.components.FindAll(c => c.awake && c is MonoBehaviour));
             return live;
         }
 
