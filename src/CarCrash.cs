@@ -12,7 +12,7 @@ public class CarCrash : MonoBehaviour {
 			LevelManager.Agent.CanControlVehicle(false);
 			if(PlayerCollisions.mInstance.mReachedCheckpoint){
 				if(!SaveMeHandler.mInstance.isActive){
-					Invoke("SetSavaMe", 2);
+					Invoke("SetSaveMe", 2);
 				}
 			} else {
 				Invoke("SetLevelFailed", 3);
@@ -21,7 +21,7 @@ public class CarCrash : MonoBehaviour {
 		}
 	}
 	
-	void SetSavaMe(){
+	void SetSaveMe(){
 		SaveMeHandler.mInstance.showPopup();
 	}
 	

@@ -28,8 +28,8 @@ public class GameCenterServicesManager : MonoBehaviour
         }
 
         // The result is only logged; a failed report is not retried.
-        Social.ReportScore(mScore, mLeaderboardID, (bool mSucess) => {
-            Debug.Log(mSucess ? "Score Reported Successfully" : "Failed to report score");
+        Social.ReportScore(mScore, mLeaderboardID, (bool mSuccess) => {
+            Debug.Log(mSuccess ? "Score Reported Successfully" : "Failed to report score");
         });
         
 
@@ -62,8 +62,8 @@ public class GameCenterServicesManager : MonoBehaviour
             return;
         }
 
-        Social.ReportProgress(achievementID, mProgress, (bool mSucess) => {
-            Debug.Log(mSucess ? "Achievement Submitted Succesfully" : "Failed to submit achievements");
+        Social.ReportProgress(achievementID, mProgress, (bool mSuccess) => {
+            Debug.Log(mSuccess ? "Achievement Submitted Succesfully" : "Failed to submit achievements");
         });
        
     }

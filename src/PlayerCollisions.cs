@@ -22,7 +22,7 @@ public class PlayerCollisions : MonoBehaviour {
 			// isActive stops a second retry popup from being queued while one is showing.
 			if(mReachedCheckpoint){
 				if(!SaveMeHandler.mInstance.isActive){
-					Invoke("SetSavaMe", 2);
+					Invoke("SetSaveMe", 2);
 				}
 			} else {
 				Invoke("SetLevelFailed", 3);
@@ -53,7 +53,7 @@ public class PlayerCollisions : MonoBehaviour {
 			LevelManager.Agent.CanControlVehicle(false);
 			if(mReachedCheckpoint){
 				if(!SaveMeHandler.mInstance.isActive){
-					Invoke("SetSavaMe", 2);
+					Invoke("SetSaveMe", 2);
 				}
 			} else {
 				Invoke("SetLevelFailed", 3);
@@ -64,7 +64,7 @@ public class PlayerCollisions : MonoBehaviour {
 	}
 	
 	
-	void SetSavaMe(){
+	void SetSaveMe(){
 		SaveMeHandler.mInstance.showPopup();
 	}
 	
