@@ -13,8 +13,6 @@ public class CustomSplashScreenHandler : MonoBehaviour {
 
 	public Text mInfo;
 
-	private int currentIndex;
-
 	public Text mVersion;
 
 
@@ -49,8 +47,7 @@ public class CustomSplashScreenHandler : MonoBehaviour {
 		// seconds.
 		for(int i=0;i<mInfoText.Length;i++)
 		{
-			currentIndex=(i);
-			mInfo.text=mInfoText[currentIndex];
+			mInfo.text=mInfoText[i];
 			yield return new WaitForSeconds(1f);
 		}
 

@@ -25,15 +25,14 @@ public class LevelManager : MonoBehaviour {
         Agent = this;
 		
 		GameData.SetMissionAttempts( GameData.GetMissionAttempts() + 1);
-		int a = GameData.GetMissionAttempts();
-		GameCenterServicesManager.ReportScore( a , "trailscrew_missionattempts");
+		GameCenterServicesManager.ReportScore( GameData.GetMissionAttempts() , "trailscrew_missionattempts");
 		
 		GoogleMobileAdsDemoScript.mInstance.RequestInterstitial();
 		
 		if(GameData.GetCurrentLevel() < 0){
 			TutorialStage.SetActive(true);
 			int mPIndex = GameData.GetCurrentVehicle();
-			mPlayer = GameObject.Instantiate(mPlayers[mPIndex] , TutorialInstantiatePoint.transform.position, Quaternion.identity) as GameObject;
+			mPlayer = GameObject.Instantiate(mPlayers[mPIndex] , TutorialInstantiatePoint.transform.position, Quaternion.identity);
 			mPlayer.transform.rotation = TutorialInstantiatePoint.transform.rotation;
 			RCC_Camera.mInstance.SetPlayerCar(mPlayer);
 			
@@ -56,7 +55,7 @@ public class LevelManager : MonoBehaviour {
     void SetPlayer()
     {
         int mPIndex = GameData.GetCurrentVehicle();
-        mPlayer = GameObject.Instantiate(mPlayers[mPIndex], mInstantiatePositions[currentLevel].transform.position, Quaternion.identity) as GameObject;
+        mPlayer = GameObject.Instantiate(mPlayers[mPIndex], mInstantiatePositions[currentLevel].transform.position, Quaternion.identity);
         mPlayer.transform.rotation = mInstantiatePositions[currentLevel].transform.rotation;
         RCC_Camera.mInstance.SetPlayerCar(mPlayer);
     }
@@ -84,7 +83,6 @@ public class LevelManager : MonoBehaviour {
 
 	public void EnableParticles(bool mStatus){
 		// The vehicle prefab must contain a child named "_ParticleSystems", or Find returns null.
-		GameObject a = mPlayer.transform.Find("_ParticleSystems").gameObject;
-		a.SetActive(mStatus);
+		mPlayer.transform.Find("_ParticleSystems").gameObject.SetActive(mStatus);
 	}
 }
